@@ -276,11 +276,11 @@ namespace ObteLix
                         if (param.StartsWith("/T:"))
                         {
                             fType = param.Substring(3, param.Length - 3);
-                            this.FileType = (EncFileType)Enum.Parse(typeof(EncFileType), fType);
+                            if (Enum.IsDefined(typeof(EncFileType), fType)) this.FileType = (EncFileType)Enum.Parse(typeof(EncFileType), fType);
                         }
                         else if (param.StartsWith("/S:"))
                         {                            
-                            fPath = param.Substring(3, param.Length - 3);
+                            fPath = args[i].Trim().Substring(3);
                             this.FilePath = fPath;
                         }
                         else if (param.StartsWith("/K:") && param.Length > 3)
@@ -300,7 +300,7 @@ namespace ObteLix
                 if (string.IsNullOrEmpty(fType) || (fType != EncFileType.CSV.ToString() && fType != EncFileType.TXT.ToString()))
                 {
                     ret = false;
-                    errorResult = Utils.GetResourceValue("MsgErrorInvalidFileTypeArg");
+                    errorResult = Utils.GetResourceValue("MsgErrorInvalidFileTypeArg", new string[] { fType });
                 }
                 else if (string.IsNullOrEmpty(fPath))
                 {

@@ -197,9 +197,9 @@ namespace ObteLix {
             }
         }
         
-        internal static string Langgr {
+        internal static string Langel {
             get {
-                return ResourceManager.GetString("Langgr", resourceCulture);
+                return ResourceManager.GetString("Langel", resourceCulture);
             }
         }
         

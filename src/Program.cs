@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 
 namespace ObteLix
 {
@@ -15,6 +16,11 @@ namespace ObteLix
                 if (args == null)
                 {
                     Help();
+                }
+                else if (args.Length == 0)
+                {
+                    Application.EnableVisualStyles();
+                    Application.Run(new EncryptionForm());
                 }
                 else if (args.Length < 3)
                 {
