@@ -371,6 +371,7 @@ namespace ObteLix
             }
             else
             {
+                ret = false;
                 errorResult = (args == null) ? Utils.GetResourceValue("MsgErrorInvalidArguments") : Utils.GetResourceValue("MsgErrorInvalidNumberOfArguments");
             }
 
