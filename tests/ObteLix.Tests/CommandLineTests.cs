@@ -27,27 +27,30 @@ namespace ObteLix.Tests
             return new EncryptFile().EncryptAll(args.Select(a => a.Replace("{dir}", dir)).ToArray());
         }
 
+        /// <summary>Encrypts, checks the success message and returns the lines of the encrypted file.</summary>
+        private string[] EncryptedLines(string encryptedName, params string[] args)
+        {
+            string encrypted = Path.Combine(dir, encryptedName);
+            Assert.Equal("File was successfully encrypted:" + Environment.NewLine + encrypted, Run(args));
+            return File.ReadAllLines(encrypted);
+        }
+
         [Fact]
         public void EncryptsCsvLineByLine()
         {
-            string message = Run("/T:csv", "/S:{dir}/Data.csv", "/K:abc123");
+            string[] lines = EncryptedLines("Data_ENCR.csv", "/T:csv", "/S:{dir}/Data.csv", "/K:abc123");
 
-            string encrypted = Path.Combine(dir, "Data_ENCR.csv");
-            Assert.Equal("File was successfully encrypted:" + Environment.NewLine + encrypted, message);
             EncryptAllFiles aes = new EncryptAllFiles();
-            Assert.Equal(new[] { "a,b,c", "1,2,3", "x,y,z" }, File.ReadAllLines(encrypted).Select(l => aes.Decrypt(l, "ABC123")));
+            Assert.Equal(new[] { "a,b,c", "1,2,3", "x,y,z" }, lines.Select(l => aes.Decrypt(l, "ABC123")));
         }
 
         [Fact]
         public void EncryptsTxtHeaderAndDetailLines()
         {
-            string message = Run("/T:TXT", "/S:{dir}/Pay.txt", "/K:5511");
+            string[] lines = EncryptedLines("Pay_ENCR.txt", "/T:TXT", "/S:{dir}/Pay.txt", "/K:5511");
 
-            string encrypted = Path.Combine(dir, "Pay_ENCR.txt");
-            Assert.Equal("File was successfully encrypted:" + Environment.NewLine + encrypted, message);
             EncryptAllFiles aes = new EncryptAllFiles();
             string key = "5511" + "261213" + "55" + "261213" + "11";
-            string[] lines = File.ReadAllLines(encrypted);
             Assert.Equal("EPIR" + Header.Substring(0, 23) + aes.Encrypt(Header.Substring(23), key) + "M", lines[0]);
             Assert.Equal(new[] { "D0001 JOHN DOE 000000100000A", "D0002 JANE ROE 000000050000B" },
                 lines.Skip(1).Select(l => l.Substring(0, 1) + aes.Decrypt(l.Substring(1), key)));

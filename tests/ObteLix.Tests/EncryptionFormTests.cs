@@ -46,6 +46,8 @@ namespace ObteLix.Tests
                 string encrypted = find("csv_EncryptedFileTxt").Text;
                 Assert.Equal(Path.Combine(dir, "Data_ENCR.csv"), encrypted);
                 Assert.True(File.Exists(encrypted));
+                // The choice is saved in the user's settings: leave them in English.
+                langs.SelectedItem = langs.Items.Cast<UserLangItem>().Single(i => i.Value == "en-US");
             }
         }
     }
