@@ -38,7 +38,8 @@ namespace ObteLix
         /// </summary>
         private void AddFileControls(TabPage tab, EncFileType fType, Regex keyRegex)
         {
-            string prefix = fType.ToString().ToLower() + "_";
+            string ext = fType.ToString().ToLower();
+            string prefix = ext + "_";
             AddControl(tab, new Label(), prefix + "ImportFileLbl", 10, 5, 400);
             TextBox pathTxt = AddControl(tab, new TextBox(), prefix + "FilePathTxt", 10, 28, 410);
             Button chooseBtn = AddControl(tab, new Button(), prefix + "ChooseBtn", 430, 26, 120);
@@ -54,7 +55,6 @@ namespace ObteLix
             {
                 using (OpenFileDialog dialog = new OpenFileDialog())
                 {
-                    string ext = fType.ToString().ToLower();
                     dialog.Filter = fType + " (*." + ext + ")|*." + ext;
                     if (dialog.ShowDialog(this) == DialogResult.OK)
                     {
