@@ -105,27 +105,28 @@ namespace ObteLix
 
                 if (File.Exists(FilePath))
                 {
-                    StreamReader sread = new StreamReader(@FilePath, Utils.FileEncoding);
-
-                    int linesCount = 0;
-                    string line = String.Empty;
-                    while ((line = sread.ReadLine()) != null)
+                    using (StreamReader sread = new StreamReader(@FilePath, Utils.FileEncoding))
                     {
-                        //== Ignore empty Lines
-                        line = line.Trim();
-                        if (line.Length > 0)
+                        int linesCount = 0;
+                        string line = String.Empty;
+                        while ((line = sread.ReadLine()) != null)
                         {
-                            allContent.AppendLine(encAll.Encrypt(line, this.EncryptionKey));
-                            linesCount += 1;
+                            //== Ignore empty Lines
+                            line = line.Trim();
+                            if (line.Length > 0)
+                            {
+                                allContent.AppendLine(encAll.Encrypt(line, this.EncryptionKey));
+                                linesCount += 1;
+                            }
                         }
-                    }
 
-                    if (linesCount > 0)
-                    {
-                        return allContent.ToString(0, allContent.Length - System.Environment.NewLine.Length);
-                    }
+                        if (linesCount > 0)
+                        {
+                            return allContent.ToString(0, allContent.Length - System.Environment.NewLine.Length);
+                        }
 
-                    return allContent.ToString();
+                        return allContent.ToString();
+                    }
                 }
                 else
                 {

@@ -111,7 +111,7 @@ namespace ObteLix
 
             LineIndex = index;
 
-            if (LineIndex < _lines.Length)
+            if (LineIndex >= 0 && LineIndex < _lines.Length)
             {
                 EOF = false;
                 return _lines[LineIndex];
@@ -125,7 +125,12 @@ namespace ObteLix
 
         public string ReadNextLine(string filename, Encoding encoding)
         {
-            return ReadLine(LineIndex += 1);
+            if (FileName == "" | FileName != filename)
+            {
+                Open(filename, encoding);
+            }
+
+            return ReadLine(filename, encoding, LineIndex += 1);
         }
 
         public string ReadNextLine(string filename)

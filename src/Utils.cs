@@ -31,7 +31,7 @@ namespace ObteLix
 
 		public static bool ValidFilePath(string path)
 		{
-			string regexPattern = @"[^\\" + System.IO.Path.PathSeparator + @"]*$";
+			string regexPattern = @"[^\\" + System.IO.Path.PathSeparator + @"]+$";
 			var r = new Regex(regexPattern, RegexOptions.Compiled | RegexOptions.IgnoreCase); // Compile for speed!
 
 			return r.IsMatch(path);
@@ -81,7 +81,7 @@ namespace ObteLix
         public static string GetResourceValue(string resName, string[] msgParams)
         {
             ResourceManager rm = new ResourceManager("ObteLix.MyRes-" + Utils.culture.ToString(), typeof(EncryptionForm).Assembly);
-            string str = resName + "-" + msgParams.ToString() + "[" + Utils.culture.ToString() + "]";
+            string str = resName + "-" + string.Join(", ", msgParams) + "[" + Utils.culture.ToString() + "]";
             try
             {
                 string res = rm.GetString(resName);

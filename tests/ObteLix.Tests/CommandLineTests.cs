@@ -56,6 +56,23 @@ namespace ObteLix.Tests
                 lines.Skip(1).Select(l => l.Substring(0, 1) + aes.Decrypt(l.Substring(1), key)));
         }
 
+        [Fact]
+        public void TextFileReadsTheFileItIsGiven()
+        {
+            TextFile txtFile = new TextFile(Path.Combine(dir, "Data.csv"));
+            Assert.Equal("", txtFile.ReadLine());
+            Assert.Equal(Header, txtFile.ReadNextLine(Path.Combine(dir, "Pay.txt")));
+            Assert.Equal("D0001 JOHN DOE 000000100000A", txtFile.ReadNextLine(Path.Combine(dir, "Pay.txt")));
+        }
+
+        [Fact]
+        public void ValidFilePathNeedsAFileName()
+        {
+            Assert.True(Utils.ValidFilePath(@"C:\Data\Pay.txt"));
+            Assert.False(Utils.ValidFilePath(@"C:\Data\"));
+            Assert.False(Utils.ValidFilePath(""));
+        }
+
         [Theory]
         [InlineData("Invalid number of arguments.", "/T:CSV", "/S:{dir}/Data.csv")]
         [InlineData("Invalid argument '/X:1'.", "/T:CSV", "/S:{dir}/Data.csv", "/X:1")]
