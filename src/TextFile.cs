@@ -125,12 +125,7 @@ namespace ObteLix
 
         public string ReadNextLine(string filename, Encoding encoding)
         {
-            if (FileName == "" | FileName != filename)
-            {
-                Open(filename, encoding);
-            }
-
-            return ReadLine(filename, encoding, LineIndex += 1);
+            return ReadLine(filename, encoding, FileName != filename ? 0 : LineIndex + 1);
         }
 
         public string ReadNextLine(string filename)
