@@ -11,9 +11,9 @@ namespace ObteLix
         private int hTypeStartPos = 0;
         private static int hDateLength = 6;
         private string hSuffix = "M";
-        private int hDateStartPos = EncryptTXTFile.hTypeLength;
+        private int hDateStartPos = hTypeLength;
         private static int hDescLength = 16;
-        private int hDescStartPos = EncryptTXTFile.hTypeLength + EncryptTXTFile.hDateLength;
+        private int hDescStartPos = hTypeLength + hDateLength;
 
         public EncryptTXTFile()
         {
@@ -69,9 +69,7 @@ namespace ObteLix
 
         private string computeKey(string companyKey, string payDate)
         {
-            string key = companyKey;
-            
-            return key + payDate + key.Substring(0, 2) + payDate + key.Substring(2, 2);
+            return companyKey + payDate + companyKey.Substring(0, 2) + payDate + companyKey.Substring(2, 2);
         }
     }
 }

@@ -8,8 +8,7 @@ namespace ObteLix
         public static void LogError(Exception exc)
         {
             // Only the message is logged; the stack trace is dropped.
-            string s = exc.Message;
-            WriteToEventLog(s, -1);
+            WriteToEventLog(exc.Message, -1);
         }
         public static void LogError(string msg)
         {
